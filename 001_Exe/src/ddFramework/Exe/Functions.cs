@@ -12,6 +12,12 @@ namespace ddFramework.Exe
 		}
 
 		[STAThread]
+		public static int Main(string[] asCmdLine)
+		{
+			return Start(asCmdLine);
+		}
+
+		[STAThread]
 		public static int Start(string[] asCmdLine)
 		{
 			// The runtime state must be set up before any form is built.
