@@ -201,9 +201,9 @@ namespace cyteRen.Utils.Config
 			{
 				string result;
 				result = this.ExeFullName;
-				// Cuts at the first occurrence of the exe name, so "C:\App\Tool.exe" gives
-				// "C:\App\".
-				result = result.Substring(0, result.IndexOf(this.ExeName));
+				// Cuts at the last occurrence of the exe name, so "C:\Tool\Tool.exe" gives
+				// "C:\Tool\".
+				result = result.Substring(0, result.LastIndexOf(this.ExeName));
 				return result;
 			}
 		}
