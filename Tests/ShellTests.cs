@@ -9,8 +9,8 @@ using Xunit;
 
 public class ShellTests
 {
-	// Runs act while a timer on this thread closes each message box, keeping its text, and hands the shown
-	// main form to onForm once.
+	// Runs act while a timer on this thread closes each message box (Mono's MessageBoxForm), keeping its text,
+	// and hands the shown main form to onForm once.
 	static List<string> Run(Action act, Action<ddAppForm> onForm = null)
 	{
 		var aTexts = new List<string>();
