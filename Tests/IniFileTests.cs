@@ -8,8 +8,9 @@ public class IniFileTests
 	{
 		string cDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 		Directory.CreateDirectory(cDir);
-		File.WriteAllText(Path.Combine(cDir, cName), cText);
-		return Path.Combine(cDir, cName);
+		string cFile = Path.Combine(cDir, cName);
+		File.WriteAllText(cFile, cText);
+		return cFile;
 	}
 
 	[Fact]
@@ -49,7 +50,8 @@ public class IniFileTests
 		oIni.CommentSection("c");
 		oIni.SetString("d", "z", "3");
 		oIni.DeleteSection("d");
-		oIni.FileName = Path.Combine(Path.GetDirectoryName(cFile), "z.ini");
+		string cOther = Path.Combine(Path.GetDirectoryName(cFile), "z.ini");
+		oIni.FileName = cOther;
 		oIni.FlushIni();
 		oIni.FileName = cFile;
 		oIni.FlushIni();
@@ -58,7 +60,7 @@ public class IniFileTests
 		Assert.Equal(new[] { ";c", "a", "b" }, oBack.GetSectionNames());
 		Assert.Equal(new[] { "d=7", "i=-5", "l=True", "old=" }, oBack.GetSection("a"));
 		Assert.Equal(new[] { ";x=1", "x=" }, oBack.GetSection("b"));
-		Assert.Equal(File.ReadAllText(cFile), File.ReadAllText(oIni.FileName.Replace("y.ini", "z.ini")));
+		Assert.Equal(File.ReadAllText(cFile), File.ReadAllText(cOther));
 		oBack.UnCommentEntry("b", "x");
 		oBack.UnCommentSection("c");
 		Assert.Equal("1", oBack.GetString("b", "x"));
