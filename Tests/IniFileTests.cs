@@ -16,7 +16,7 @@ public class IniFileTests
 	[Fact]
 	public void ReadsAnIniFile()
 	{
-		var oIni = new telrilinIniFile(Write("x.ini", "[Main]\nName= Tix \nFlag=on\nCount=42\nBad=4x\n[Other]\nA=1\n"));
+		var oIni = new telrilinIniFile(Write("x.ini", "[Main]\nName= Tix \nFlag=on\nCount=42\nBad=4x\n[Other]\nA=[x=1]\n"));
 		Assert.Equal("Tix", oIni.GetString("MAIN", "name"));
 		Assert.Equal("", oIni.GetString("main", "missing"));
 		Assert.Equal("", oIni.GetString("missing", "name"));
@@ -28,7 +28,7 @@ public class IniFileTests
 		Assert.Equal(0, oIni.GetInt("main", "bad"));
 		Assert.Equal(new[] { "main", "other" }, oIni.GetSectionNames());
 		Assert.Equal(new[] { "bad", "count", "flag", "name" }, oIni.GetItemNames("Main"));
-		Assert.Equal(new[] { "a=1" }, oIni.GetSection("OTHER"));
+		Assert.Equal(new[] { "a=[x=1]" }, oIni.GetSection("OTHER"));
 		Assert.True(oIni.IsSection("Other"));
 		Assert.False(oIni.IsSection("none"));
 		Assert.True(oIni.IsEntry("other", "A"));
@@ -44,7 +44,7 @@ public class IniFileTests
 		oIni.SetInt("a", "i", -5);
 		oIni.SetDWord("a", "d", 7);
 		oIni.DeleteEntry("a", "old");
-		oIni.SetString("b", "x", "1");
+		oIni.SetString("b", "x", "\u00e9");
 		oIni.CommentEntry("b", "x");
 		oIni.SetString("c", "y", "2");
 		oIni.CommentSection("c");
@@ -58,12 +58,12 @@ public class IniFileTests
 		Assert.Equal("[a]\nold=1\n", File.ReadAllText(cFile + ".bak"));
 		var oBack = new telrilinIniFile(cFile);
 		Assert.Equal(new[] { ";c", "a", "b" }, oBack.GetSectionNames());
-		Assert.Equal(new[] { "d=7", "i=-5", "l=True", "old=" }, oBack.GetSection("a"));
-		Assert.Equal(new[] { ";x=1", "x=" }, oBack.GetSection("b"));
+		Assert.Equal(new[] { "d=7", "i=-5", "l=True" }, oBack.GetSection("a"));
+		Assert.Equal(new[] { ";x=\u00e9" }, oBack.GetSection("b"));
 		Assert.Equal(File.ReadAllText(cFile), File.ReadAllText(cOther));
 		oBack.UnCommentEntry("b", "x");
 		oBack.UnCommentSection("c");
-		Assert.Equal("1", oBack.GetString("b", "x"));
+		Assert.Equal("\u00e9", oBack.GetString("b", "x"));
 		Assert.Equal("2", oBack.GetString("c", "y"));
 		oBack.Clear();
 		Assert.Empty(oBack.GetSectionNames());

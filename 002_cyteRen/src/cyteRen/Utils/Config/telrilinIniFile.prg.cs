@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Vulcan;
 
@@ -177,28 +178,34 @@ namespace cyteRen.Utils.Config
             var readerSettings = new XmlReaderSettings();
             readerSettings.IgnoreWhitespace = true;
             reader = XmlReader.Create(file, readerSettings);
-            reader.MoveToContent();
-            string section = null;
-            if (reader.Name == "configuration")
+            try
             {
-                while (reader.Read())
+                reader.MoveToContent();
+                string section = null;
+                if (reader.Name == "configuration")
                 {
-                    if (reader.NodeType == XmlNodeType.EndElement)
-                        continue;
-                    // Entries take the most recent section element; an entry before any section
-                    // has a null section and SetString throws.
-                    if (reader.Name == "section")
-                        section = reader["name"];
-                    else
-                        if (reader.Name == "entry")
-                        {
-                            var entryName = reader["name"];
-                            var entryValue = reader["value"];
-                            this.SetString(section, entryName, entryValue);
-                        }
+                    while (reader.Read())
+                    {
+                        if (reader.NodeType == XmlNodeType.EndElement)
+                            continue;
+                        // Entries take the most recent section element; an entry before any section
+                        // has a null section and SetString throws.
+                        if (reader.Name == "section")
+                            section = reader["name"];
+                        else
+                            if (reader.Name == "entry")
+                            {
+                                var entryName = reader["name"];
+                                var entryValue = reader["value"];
+                                this.SetString(section, entryName, entryValue);
+                            }
+                    }
                 }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
 	    }
 		/// <summary>
 		/// Flushes the Object to an XML File (.config extension)
@@ -297,7 +304,6 @@ namespace cyteRen.Utils.Config
 			{
 				var cStr = this.GetString(sSection, sEntry);
 				this.SetString(sSection, ";" + sEntry, cStr);
-				// DeleteEntry only blanks the value, so the original entry name stays with "".
 				this.DeleteEntry(sSection, sEntry);
 			}
 		}
@@ -320,12 +326,12 @@ namespace cyteRen.Utils.Config
                 }
                 output.AppendLine();
             }
-            // Writes to the .ini beside the stored file name, in ASCII, so characters outside that
-            // range are lost.
+            // Writes to the .ini beside the stored file name, in UTF-8 without a byte order mark,
+            // which ReadIni reads back.
             var cF = this.sFile.Replace(Path.GetExtension(this.sFile), ".ini");
             if (File.Exists(cF))
                 File.Copy(cF, cF + ".bak", true);
-            var oFile = new StreamWriter(cF, false, Encoding.ASCII);
+            var oFile = new StreamWriter(cF, false, new UTF8Encoding(false));
             oFile.Write(output.ToString());
             oFile.Close();
             oFile.Dispose();
@@ -356,8 +362,9 @@ namespace cyteRen.Utils.Config
 		/// <returns>bool.</returns>
 		public bool DeleteEntry(string sSection, string sEntry)
 		{
-			// The entry is kept with an empty value, so IsEntry still returns true afterwards.
-			return this.SetString(sSection, sEntry, "");
+			if (this.aSections.TryGetValue(sSection.ToLower(), out object oSection))
+				((telrilinSectionItems)oSection).Items.Remove(sEntry.ToLower());
+			return true;
 		}
 
 		/// <summary>
@@ -493,12 +500,13 @@ namespace cyteRen.Utils.Config
                 oSr.Close();
                 oSr.Dispose();
                 cIn = cTemp.ToString();
-                // Splitting on "[" means any "[" inside a value also starts a new section.
-                string[] aTemp = cIn.Split("[".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                // A section starts at a line whose first non-blank character is "["; a "[" inside a
+                // value stays in it.
+                string[] aTemp = Regex.Split("\n" + cIn, @"\n[ \t]*\[");
                 foreach (string cIN in aTemp)
                 {
                     cIn = cIN;
-                    string[] aSect = cIn.Split(@"]".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                    string[] aSect = cIn.Split(@"]".ToCharArray(), 2);
                     string cSection = aSect[0].ToLower();
                     string cEntries = "";
                     if (aSect.Length > 1)
@@ -508,9 +516,8 @@ namespace cyteRen.Utils.Config
                     foreach (string cIN1 in aItems)
                     {
                         var cItem = cIN1;
-                        // Empty pieces are dropped, so "a==b" gives value "ab" and "a=" gives "",
-                        // with the "=" signs themselves lost.
-                        var aStr = cItem.Split("=".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                        // The name ends at the first "="; the value keeps any further "=" signs.
+                        var aStr = cItem.Split("=".ToCharArray(), 2);
                         var cName = aStr[0];
                         var cValue = "";
                         for (int n = 1; n <= aStr.Length - 1; n++)
