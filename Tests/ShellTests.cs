@@ -84,6 +84,8 @@ public class ShellTests
 	{
 		var oOpen = FileMenu(new ddAppForm()).DropDownItems[0];
 		Assert.Equal(new[] { "Open" }, Run(() => oOpen.PerformClick()));
+		var oItem = (ToolStripItem)ddMemberInterface.Inst.MemberAdd("menuitem:x=text:a=b;eventtype:eventclick", o => { });
+		Assert.Equal(new[] { "a=b" }, Run(() => oItem.PerformClick()));
 	}
 
 	[Fact]

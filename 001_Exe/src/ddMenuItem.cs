@@ -18,14 +18,14 @@ public class ddMenuItem : ToolStripMenuItem
 		string[] menuitems;
 		// Input looks like "name=text:File;eventtype:menu;eventid:sub". A missing "=" makes
 		// props[1] throw.
-		props = prop.Split("=".ToCharArray());
+		props = prop.Split("=".ToCharArray(), 2);
 		Name = props[0];
 		props = props[1].Split(";".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 		foreach(string item in props) {
 			kvprop = item.Split(":".ToCharArray());
 			if (kvprop[0].Length > 0 && kvprop[1].Length > 0) {
 				if (kvprop[0] == "text") Text = kvprop[1];
-				else if (kvprop[0] == "eventid" && props[1].Contains("eventtype:menu")) {
+				else if (kvprop[0] == "eventid" && prop.Contains("eventtype:menu")) {
 						menuitems = ddMemberInterface.Inst.PropertiesGet("menuitem");
 						foreach (string item2 in menuitems) {
 							// Every item whose key starts with the eventid becomes a dropdown
