@@ -2,10 +2,6 @@ using System;
 using cyteRen.Utils.Config;
 using System.Windows.Forms;
 
-/// <summary>
-/// Auto layout with an automatic character set; this type is never marshalled in the code here.
-/// </summary>
-[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
 public sealed class ddMemberInterface
 {
 	/// <summary>

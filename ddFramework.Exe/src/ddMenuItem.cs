@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
 public class ddMenuItem : ToolStripMenuItem
 {
 	private string prop;

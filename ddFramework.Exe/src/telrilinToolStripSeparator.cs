@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
 public class telrilinToolStripSeparator : ToolStripSeparator
 {
 	protected string prop;

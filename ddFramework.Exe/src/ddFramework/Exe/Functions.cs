@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 
 namespace ddFramework.Exe
 {
-	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto), System.Runtime.CompilerServices.CompilerGlobalScope]
 	internal sealed class Functions
 	{
 		private Functions()
