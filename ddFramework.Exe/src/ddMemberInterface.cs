@@ -56,8 +56,7 @@ public sealed class ddMemberInterface
 	
 	public string PropertyGet(string owner, string prop)
 	{
-		string propval = oIni.GetString(owner, prop);
-		return propval;
+		return oIni.GetString(owner, prop);
 	}
 	
 	public string[] PropertiesGet(string owner)

@@ -27,7 +27,7 @@ namespace ddFramework.Exe
 			int nRetCode = 0;
 
 			var oAppForm = new ddAppForm();
-			Application.Run((Form) oAppForm);
+			Application.Run(oAppForm);
 			oAppForm = null;
 			// Forces finalizers to run before the process returns; the return code is always 0.
 			GC.Collect();

@@ -102,11 +102,9 @@ namespace cyteRen.Utils.Config
 		/// </returns>
 		public string GetVar(string sName)
 		{
-			string result;
 			// Throws if AppNo was never set to a number that has a collection; only the AppNo
 			// setter adds entries.
-			result = this.aAppSetup[this.nAppNo].GetParameter(sName.ToLower());
-			return result;
+			return this.aAppSetup[this.nAppNo].GetParameter(sName.ToLower());
 		}
 		/// <summary>
 		///Stores a setting for an application
@@ -118,9 +116,7 @@ namespace cyteRen.Utils.Config
 		/// </returns>
 		public string PutVar(string sName, string sVal)
 		{
-			string result;
-			result = this.aAppSetup[this.nAppNo].PutParameter(sName, sVal);
-			return result;
+			return this.aAppSetup[this.nAppNo].PutParameter(sName, sVal);
 		}
 		/// <summary>
 		///This is the private permission indicator.
@@ -199,12 +195,9 @@ namespace cyteRen.Utils.Config
 		{
 			get
 			{
-				string result;
-				result = this.ExeFullName;
 				// Cuts at the last occurrence of the exe name, so "C:\Tool\Tool.exe" gives
 				// "C:\Tool\".
-				result = result.Substring(0, result.LastIndexOf(this.ExeName));
-				return result;
+				return this.ExeFullName.Substring(0, this.ExeFullName.LastIndexOf(this.ExeName));
 			}
 		}
 		/// <summary>
@@ -286,8 +279,7 @@ namespace cyteRen.Utils.Config
 		{
 			string cConnStr = null;
 			// The .config file wins when both it and the .ini exist.
-			string cINI = this.SystemIni;
-			telrilinIniFile jIni = new telrilinIniFile(cINI);
+			telrilinIniFile jIni = new telrilinIniFile(this.SystemIni);
 			// The section read is the exe name without extension.
 			string cSection = this.ExeName;
 			string[] aItems = jIni.GetItemNames(cSection);

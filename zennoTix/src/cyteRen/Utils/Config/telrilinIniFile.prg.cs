@@ -59,12 +59,10 @@ namespace cyteRen.Utils.Config
 		/// <returns>bool.</returns>
 		public bool GetLogic(string sSection, string sEntry)
 		{
-			bool result;
 			string cTemp = this.GetString(sSection, sEntry).ToUpper();
 			// Only TRUE, YES or ON (any case) count as true; an empty or missing value gives
 			// false.
-			result = "_TRUE_YES_ON_".Contains("_" + cTemp.ToUpper() + "_");
-			return result;
+			return "_TRUE_YES_ON_".Contains("_" + cTemp + "_");
 		}
 
 		/// <summary>
@@ -162,8 +160,7 @@ namespace cyteRen.Utils.Config
 		/// <returns>string.</returns>
 		public string GetStringUpper(string sSection, string sEntry)
 		{
-			string cTemp = this.GetString(sSection, sEntry);
-			return cTemp.ToUpper();
+			return this.GetString(sSection, sEntry).ToUpper();
 		}
 		/// <summary>
 		/// Reads the XML for a new application
@@ -401,8 +398,7 @@ namespace cyteRen.Utils.Config
 		/// <returns>bool.</returns>
 		public bool SetLogic(string sSection, string sEntry, bool lValue)
 		{
-			var cTemp = lValue.ToString();
-			return this.SetString(sSection, sEntry, cTemp);
+			return this.SetString(sSection, sEntry, lValue.ToString());
 		}
 
 		/// <summary>
@@ -414,8 +410,7 @@ namespace cyteRen.Utils.Config
 		/// <returns>bool.</returns>
 		public bool SetDWord(string sSection, string sEntry, uint nInt)
 		{
-			var cTemp = nInt.ToString();
-			return this.SetString(sSection, sEntry, cTemp);
+			return this.SetString(sSection, sEntry, nInt.ToString());
 		}
 		/// <summary>
 		/// sets a int entry.
@@ -426,8 +421,7 @@ namespace cyteRen.Utils.Config
 		/// <returns>bool.</returns>
 		public bool SetInt(string sSection, string sEntry, int nInt)
 		{
-			var cTemp = nInt.ToString();
-			return this.SetString(sSection, sEntry, cTemp);
+			return this.SetString(sSection, sEntry, nInt.ToString());
 		}
 		/// <summary>
 		/// returns all entries of a section
@@ -479,8 +473,7 @@ namespace cyteRen.Utils.Config
 		/// <returns><c>true</c> if [is section] [the specified s section]; otherwise, <c>false</c>.</returns>
 		public bool IsSection(string sSection)
 		{
-			var result = this.aSections.IndexOfKey(sSection.ToLower());
-			return result >= 0;
+			return this.aSections.IndexOfKey(sSection.ToLower()) >= 0;
 
 		}
 
@@ -503,19 +496,17 @@ namespace cyteRen.Utils.Config
                 // A section starts at a line whose first non-blank character is "["; a "[" inside a
                 // value stays in it.
                 string[] aTemp = Regex.Split("\n" + cIn, @"\n[ \t]*\[");
-                foreach (string cIN in aTemp)
+                foreach (string cPart in aTemp)
                 {
-                    cIn = cIN;
-                    string[] aSect = cIn.Split(@"]".ToCharArray(), 2);
+                    string[] aSect = cPart.Split(@"]".ToCharArray(), 2);
                     string cSection = aSect[0].ToLower();
                     string cEntries = "";
                     if (aSect.Length > 1)
                         for (int n = 1; n <= aSect.Length - 1; n++)
                             cEntries += aSect[n];
                     string[] aItems = cEntries.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                    foreach (string cIN1 in aItems)
+                    foreach (string cItem in aItems)
                     {
-                        var cItem = cIN1;
                         // The name ends at the first "="; the value keeps any further "=" signs.
                         var aStr = cItem.Split("=".ToCharArray(), 2);
                         var cName = aStr[0];
@@ -592,8 +583,7 @@ namespace cyteRen.Utils.Config
 		/// <returns><c>true</c> if the specified s entry is entry; otherwise, <c>false</c>.</returns>
 		public bool IsEntry(string sEntry)
 		{
-			var nItems = this.aItems.IndexOfKey(sEntry.ToLower());
-			return nItems >= 0;
+			return this.aItems.IndexOfKey(sEntry.ToLower()) >= 0;
 		}
 		/// <summary>
 		/// Gets the items.
